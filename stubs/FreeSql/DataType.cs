@@ -1,0 +1,11 @@
+// FreeSql ORM のスタンドイン
+namespace FreeSql
+{
+    /// <summary>
+    /// データベースの種類
+    /// </summary>
+    public enum DataType
+    {
+        Sqlite
+    }
+}
