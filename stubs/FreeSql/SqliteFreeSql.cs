@@ -71,14 +71,14 @@ namespace FreeSql
                 {
                     var property = typeof(T).GetProperty(reader.GetName(i),
                         BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
-                    if (property == null || reader.IsDBNull(i))
+                    if (property == null)
                     {
                         continue;
                     }
                     var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
                     var value = reader.GetValue(i);
-                    property.SetValue(row, type.IsEnum
-                        ? Enum.ToObject(type, value)
+                    property.SetValue(row, value is DBNull ? null
+                        : type.IsEnum ? Enum.ToObject(type, value)
                         : Convert.ChangeType(value, type, CultureInfo.InvariantCulture));
                 }
                 rows.Add(row);
