@@ -1,5 +1,6 @@
 // FreeSql ORM のスタンドイン
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -13,12 +14,13 @@ namespace FreeSql
 {
     /// <summary>
     /// Microsoft.Data.Sqlite で SQL を実行する IFreeSql。
-    /// 自動同期が有効なら、コマンドの前に無いテーブルを作る
+    /// 自動同期が有効なら、型ごとに最初のコマンドの前に無いテーブルを作る
     /// </summary>
     public class SqliteFreeSql : IFreeSql
     {
         private readonly string _connectionString;
         private readonly bool _autoSyncStructure;
+        private readonly ConcurrentDictionary<Type, bool> _syncedTypes = new();
 
         internal SqliteFreeSql(string connectionString, bool autoSyncStructure)
         {
@@ -101,12 +103,13 @@ namespace FreeSql
         {
             var connection = new SqliteConnection(_connectionString);
             connection.Open();
-            if (_autoSyncStructure)
+            if (_autoSyncStructure && !_syncedTypes.ContainsKey(type))
             {
                 var columns = Columns(type, true).Select(c => c + " INTEGER PRIMARY KEY AUTOINCREMENT")
                     .Concat(Columns(type, false));
                 Command(connection, $"CREATE TABLE IF NOT EXISTS {type.Name} ({string.Join(",", columns)})", null)
                     .ExecuteNonQuery();
+                _syncedTypes[type] = true;
             }
             return connection;
         }
